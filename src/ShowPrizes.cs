@@ -57,11 +57,11 @@ public class ShowPrizes : MonoBehaviour
 			currentGameMaxMultipler = -1;
 		}
 
-		// The roll yields 0–99, so a multiplerPercentage of 30 passes on 31 of the 100 values.
+		// The roll yields 0–99, so a multiplerPercentage of 30 passes on 30 of the 100 values.
 		int percentRandom = UnityEngine.Random.Range (0, 100);
 
 		if (scratcherInformationScript.scratcherCost > 0 && scratcherInformationScript.hasMultiplers 
-			&& scratcherInformationScript.multiplerPercentage >= percentRandom) 
+			&& scratcherInformationScript.multiplerPercentage > percentRandom) 
 		{
 
 			if (currentGameMaxMultipler != -1) {

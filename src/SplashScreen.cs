@@ -1,6 +1,5 @@
 /*
- * Loads scene index 1 straight away in Start, and also starts a coroutine that loads it again
- * after 1.5 seconds.
+ * Shows the splash for 1.5 seconds: Start starts a coroutine that then loads scene index 1.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +11,6 @@ public class SplashScreen : MonoBehaviour
 
 	void Start () 
     {
-        SceneManager.LoadScene(1);
         StartCoroutine(FinishScene());
 	}
 

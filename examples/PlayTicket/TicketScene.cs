@@ -142,13 +142,19 @@ public class TicketScene
 		return shownNumber;
 	}
 
-	// Holds the pen down on the prize cell's left edge, drags it across and lifts it.
+	// Drags the pen across the prize cell.
 	public void ScratchPrize (int row)
 	{
 		Rect cell = checkIfScratcherDone.prizeCells [row].GetComponent<RectTransform> ().rect;
+		Drag (cell.x, cell.x + cell.width, cell.y + cell.height / 2);
+	}
+
+	// Holds the pen down, moves it 20 pixels a frame from fromX towards toX and lifts it.
+	public static void Drag (float fromX, float toX, float y)
+	{
 		Host.penHeld = true;
-		for (float x = cell.x; x < cell.x + cell.width; x += 20) {
-			Host.pen = new Vector2 (x, cell.y + cell.height / 2);
+		for (float x = fromX; x < toX; x += 20) {
+			Host.pen = new Vector2 (x, y);
 			Host.Frame ();
 		}
 		Host.penHeld = false;

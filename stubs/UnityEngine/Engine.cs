@@ -95,7 +95,7 @@ namespace UnityEngine
 
 		public int pixelWidth => (int)pixelRect.width;
 		public int pixelHeight => (int)pixelRect.height;
-		public static Camera main => Host.components.OfType<Camera> ().FirstOrDefault (camera => !camera.destroyed);
+		public static Camera main => Host.components.OfType<Camera> ().FirstOrDefault ();
 	}
 
 	public static class Input

@@ -138,6 +138,7 @@ namespace UnityEngine
 			if (destroyed != null) {
 				destroyed.destroyed = true;
 				destroyed.gameObject.components.Remove (destroyed);
+				Host.components.Remove (destroyed);
 			}
 		}
 

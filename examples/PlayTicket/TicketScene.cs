@@ -79,8 +79,9 @@ public class TicketScene
 		if (numberCells) {
 			winningNumberCells = new GameObject[5];
 			for (int i = 0; i < 5; i++) {
-				winningNumberCells [i] = AddShowNumbers<Text> ("Winning number " + (i + 1), null).gameObject;
-				winningNumberCells [i].GetComponent<ShowNumbers> ().winningNumberShow = i + 1;
+				ShowNumbers winningNumber = AddShowNumbers<Text> ("Winning number " + (i + 1), null);
+				winningNumber.winningNumberShow = i + 1;
+				winningNumberCells [i] = winningNumber.gameObject;
 			}
 		}
 		for (int row = 0; row < rows; row++) {

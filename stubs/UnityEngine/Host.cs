@@ -16,8 +16,8 @@ namespace UnityEngine
 	public static class Host
 	{
 		public const float frameTime = 0.02f;
-		public static int frameCount;
-		public static double time => frameCount * (double)frameTime;
+		static int frameCount;
+		static double time => frameCount * (double)frameTime;
 
 		// The pen on screen (origin bottom-left) and whether it is held down this frame.
 		public static Vector2 pen;
@@ -25,7 +25,7 @@ namespace UnityEngine
 		internal static bool penHeldBefore;
 
 		public static ShowResult adResult = ShowResult.Finished;
-		public static int activeSceneIndex;
+		internal static int activeSceneIndex;
 		public static List<string> loadedScenes = new List<string> ();
 		public static List<string> openedURLs = new List<string> ();
 		public static List<string> adsShown = new List<string> ();

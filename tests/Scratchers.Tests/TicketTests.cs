@@ -14,7 +14,7 @@ public class TicketTests
 		Reset ();
 	}
 
-	public static void Reset ()
+	internal static void Reset ()
 	{
 		Host.Reset ();
 		SoundController.instance = null;

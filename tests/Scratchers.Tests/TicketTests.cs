@@ -146,8 +146,9 @@ public class TicketTests
 			for (int row = 0; row < TicketScene.rows; row++) {
 				string[] triple = scene.symbolCells [row].Select (TicketScene.Shows).ToArray ();
 				Assert.Equal (scene.numberMatch.numbers.Skip (row * 3).Take (3).Select (symbol => "[" + symbol + "]"), triple);
-				Assert.Equal (Wins (scene, row) && !Bonus (scene, row), triple.Distinct ().Count () == 1);
-				winningTriples += triple.Distinct ().Count () == 1 ? 1 : 0;
+				bool threeOfAKind = triple.Distinct ().Count () == 1;
+				Assert.Equal (Wins (scene, row) && !Bonus (scene, row), threeOfAKind);
+				winningTriples += threeOfAKind ? 1 : 0;
 			}
 		}
 		Assert.NotEqual (0, winningTriples);

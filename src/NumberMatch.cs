@@ -33,7 +33,7 @@ public class NumberMatch : MonoBehaviour {
 		RandomizeArray ();
 		RandomizeArray2 ();
 		winPercent = Random.Range (1, 100);
-		winAmountPercent  = Random.Range (1, 15000);
+		winAmountPercent  = Random.Range (1, 15001);
 		mulipleWinPercent = Random.Range (1, 100);
 		bonus1WinPercent = Random.Range (1, 100);
 		bonus2WinPercent = Random.Range (1, 100);
@@ -93,8 +93,8 @@ public class NumberMatch : MonoBehaviour {
 			
 				amountOfWinners = Random.Range (2, 6);
 				if(amountOfWinners > scratcherInformationScript.amountOfChances){
-					amountOfWinners = 3;
-					Debug.Log("amount of winners was more than chances so it chnaged to 1 winner only");
+					amountOfWinners = Mathf.Min (3, scratcherInformationScript.amountOfChances);
+					Debug.Log("amount of winners was more than chances so it changed to 3 winners or the chances");
 				}
 				if (scratcherInformationScript.scratcherCost > 0) {
 					while (amountOfWinners > (winAmount / scratcherInformationScript.scratcherCost)) {
@@ -107,7 +107,7 @@ public class NumberMatch : MonoBehaviour {
 
 				if (winAmount > (winValues [winArrayValue-1] * 2)) {
 					Debug.Log ("2 wins didnt work need 3 or more");
-					amountOfWinners = Random.Range (3, 6);
+					amountOfWinners = Random.Range (3, Mathf.Min (6, scratcherInformationScript.amountOfChances + 1, winAmount / scratcherInformationScript.scratcherCost + 1));
 				}
 
 
@@ -156,7 +156,7 @@ public class NumberMatch : MonoBehaviour {
 	}
 	public void RandomizeArray(){
 		for (int i = 0; i < numbers.Length; i++) {
-			int temp = Random.Range (0, i);
+			int temp = Random.Range (0, i + 1);
 			int tempstorage = numbers [i];
 			numbers [i] = numbers [temp];
 			numbers [temp] = tempstorage;
@@ -164,7 +164,7 @@ public class NumberMatch : MonoBehaviour {
 	}
 	void RandomizeArray2(){
 		for (int i = 0; i < winnerSort.Length; i++) {
-			int temp = Random.Range (0, i);
+			int temp = Random.Range (0, i + 1);
 			int tempstorage = winnerSort [i];
 			winnerSort [i] = winnerSort [temp];
 			winnerSort [temp] = tempstorage;

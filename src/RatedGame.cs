@@ -33,6 +33,7 @@ public class RatedGame : MonoBehaviour {
 		}
 		if (openURLScript.whichGamePlatform == "google") {
 			Application.OpenURL ("https://store.example/details?id=com.example.lotteryscratchers2");
+			PlayerPrefs.SetFloat ("rated", ratedVerison);
 		}
 		if (openURLScript.whichGamePlatform == "amazon") {
 

@@ -213,18 +213,18 @@ public class ShowNumbers : MonoBehaviour
 			LockInFinalImages ();
 		}
 
-        // A match-one cell that shows the matching number or a 2X label has its Text destroyed and
-        // gets an Image with sprites[0] or sprites[1].
-        if (scratcherInformationScript.matchOnlyOneNumber && myText.text == scratcherInformationScript.matchOneNumber.ToString())
+        // A match-one cell that shows the matching number or a 2X label has its Text destroyed at
+        // once, as a cell holds one graphic, and gets an Image with sprites[0] or sprites[1], once.
+        if (scratcherInformationScript.matchOnlyOneNumber && myText.text == scratcherInformationScript.matchOneNumber.ToString() && GetComponent<Image>() == null)
         {
-            Destroy(GetComponent<Text>());
+            DestroyImmediate(GetComponent<Text>());
             this.gameObject.AddComponent<Image>();
             gameObject.GetComponent<Image>().sprite = scratcherInformationScript.sprites[0];
         }
 
-        if(scratcherInformationScript.matchOnlyOneNumber && myText.text == "2X")
+        if(scratcherInformationScript.matchOnlyOneNumber && myText.text == "2X" && GetComponent<Image>() == null)
         {
-            Destroy(GetComponent<Text>());
+            DestroyImmediate(GetComponent<Text>());
             this.gameObject.AddComponent<Image>();
             gameObject.GetComponent<Image>().sprite = scratcherInformationScript.sprites[1];
         }

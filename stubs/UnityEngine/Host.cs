@@ -87,6 +87,9 @@ namespace UnityEngine
 			}
 			penHeldBefore = penHeld;
 			frameCount++;
+			foreach (Component component in components.Where (component => component.destroyed).ToArray ()) {
+				Remove (component);
+			}
 		}
 
 		public static void Frames (int count)
@@ -105,6 +108,13 @@ namespace UnityEngine
 					Object.Destroy (component);
 				}
 			}
+		}
+
+		// Unity removes a destroyed component at the end of the frame; until then it is still found.
+		internal static void Remove (Component component)
+		{
+			component.gameObject.components.Remove (component);
+			components.Remove (component);
 		}
 
 		internal static void Run (Coroutine coroutine)
@@ -137,8 +147,15 @@ namespace UnityEngine
 			Component destroyed = obj as Component;
 			if (destroyed != null) {
 				destroyed.destroyed = true;
-				destroyed.gameObject.components.Remove (destroyed);
-				Host.components.Remove (destroyed);
+			}
+		}
+
+		public static void DestroyImmediate (Object obj)
+		{
+			Component destroyed = obj as Component;
+			if (destroyed != null) {
+				destroyed.destroyed = true;
+				Host.Remove (destroyed);
 			}
 		}
 
@@ -172,6 +189,11 @@ namespace UnityEngine
 		public T AddComponent<T> () where T : Component, new()
 		{
 			T component = new T ();
+			// Unity refuses a second UI graphic on one object.
+			if (component is UI.Graphic && GetComponent<UI.Graphic> () != null) {
+				Debug.Log ("Can't add " + typeof (T).Name + " to " + name + ": it already has a graphic");
+				return null;
+			}
 			component.gameObject = this;
 			components.Add (component);
 			Host.components.Add (component);

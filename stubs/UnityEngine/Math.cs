@@ -2,6 +2,7 @@
  * Stands in for the Unity engine: its value types, Mathf and Random.
  */
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -125,6 +126,7 @@ namespace UnityEngine
 		public static float Max (float a, float b) => a > b ? a : b;
 		public static int Min (int a, int b) => a < b ? a : b;
 		public static int Max (int a, int b) => a > b ? a : b;
+		public static int Min (params int[] values) => values.Min ();
 		public static float Pow (float f, float p) => MathF.Pow (f, p);
 		public static float Sqrt (float f) => MathF.Sqrt (f);
 	}

@@ -8,12 +8,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine.UI
 {
-	public class Text : Component
+	public class Graphic : Component
+	{
+	}
+
+	public class Text : Graphic
 	{
 		public string text = "";
 	}
 
-	public class Image : Component
+	public class Image : Graphic
 	{
 		public Sprite sprite;
 	}

@@ -99,7 +99,7 @@ public class AppTests
 	[Fact]
 	public void RewardAdFollowsTwoInNineLossesAndPaysOnlyAFinishedVideo ()
 	{
-		TicketScene losingTicket = TicketTests.Ticket ("numbers", 1);
+		TicketScene losingTicket = TicketTests.Ticket ("numbers", 6);
 		int shown = 0;
 		for (int i = 0; i < 900; i++) {
 			PlayRewardAd launched = RewardAd (losingTicket);
@@ -132,7 +132,7 @@ public class AppTests
 	[Fact]
 	public void RewardCreditsChangeAtTheirTierBoundaries ()
 	{
-		TicketScene losingTicket = TicketTests.Ticket ("numbers", 1);
+		TicketScene losingTicket = TicketTests.Ticket ("numbers", 6);
 		PlayMainMenuRewardAd menuAd = MenuRewardAd (losingTicket.playerStats);
 		PlayRewardAd ad;
 		do {
@@ -192,9 +192,11 @@ public class AppTests
 		Assert.Equal ("google", google.GetComponent<Image> ().sprite.name);
 		google.RateGame ();
 		Assert.Equal ("https://store.example/details?id=com.example.lotteryscratchers2", Host.openedURLs.Single ());
-		Assert.Equal (0, PlayerPrefs.GetFloat ("rated", 0));
+		Assert.Equal (1.2f, PlayerPrefs.GetFloat ("rated", 0));
+		PlayerPrefs.SetFloat ("rated", 0);
 		RatedGame dismissed = AskedRating ("google");
 		dismissed.DontRateGame ();
+		Host.Frame ();
 		Assert.Null (dismissed.GetComponent<RatedGame> ());
 
 		AskedRating ("apple").RateGame ();

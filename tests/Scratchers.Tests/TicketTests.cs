@@ -67,7 +67,7 @@ public class TicketTests
 	[Fact]
 	public void DrawTakesTheCostsOddsAndTableAndShufflesTheTicket ()
 	{
-		NumberMatch draw = Ticket ("numbers", 1).numberMatch;
+		NumberMatch draw = Ticket ("numbers", 6).numberMatch;
 		Assert.Equal (25, draw.scratcherInformationScript.winPercentage);
 		Assert.Equal (new[] { 5, 10, 20, 25, 50, 100, 200, 1000, 5000 }, draw.winValues);
 		Assert.Equal (Enumerable.Range (1, 30), draw.numbers.Order ());
@@ -173,7 +173,7 @@ public class TicketTests
 	[Fact]
 	public void PrizeCellsShowTheirPrizesAndLosingRowsNeedNoScratch ()
 	{
-		TicketScene scene = Ticket ("numbers", 35, info => info.multiplerPercentage = 0);
+		TicketScene scene = Ticket ("numbers", 1, info => info.multiplerPercentage = 0);
 		scene.playerStats.ChargeCredits (5);
 		for (int row = 0; row < TicketScene.rows; row++) {
 			string prize = scene.prizes [row].myText.text;
@@ -212,7 +212,7 @@ public class TicketTests
 	[Fact]
 	public void PenClearsABandAlongItsPathOncePlayStarted ()
 	{
-		TicketScene scene = Ticket ("numbers", 35, scratchLayer: true);
+		TicketScene scene = Ticket ("numbers", 1, scratchLayer: true);
 		Texture2D layer = (Texture2D)Host.guiDraws.Last ();
 		Assert.Equal ((480, 800), (layer.width, layer.height));
 		TicketScene.Drag (100, 200, 400);
@@ -235,10 +235,10 @@ public class TicketTests
 	[Fact]
 	public void ReadoutsShowTheWinnersAndTheWinOrNothing ()
 	{
-		TicketScene winner = Ticket ("numbers", 35);
+		TicketScene winner = Ticket ("numbers", 1);
 		Assert.Equal ("Amount of winners 3", winner.amountOfWinnersText.text);
 		Assert.Equal ("$" + winner.numberMatch.winAmount, winner.winAmountText.text);
-		TicketScene loser = Ticket ("numbers", 1);
+		TicketScene loser = Ticket ("numbers", 6);
 		Assert.Equal ("Amount of winners 0", loser.amountOfWinnersText.text);
 		Assert.Equal ("", loser.winAmountText.text);
 	}
@@ -246,7 +246,7 @@ public class TicketTests
 	[Fact]
 	public void PlayedTicketIsDoneOnceAndPaysTheWinAfterTheCost ()
 	{
-		TicketScene scene = Ticket ("numbers", 35, scratchLayer: true);
+		TicketScene scene = Ticket ("numbers", 1, scratchLayer: true);
 		int creditsBefore = scene.playerStats.credits;
 		scene.playerStats.ChargeCredits (5);
 		scene.ScratchUntilDone ();

@@ -95,9 +95,7 @@ public class ShowPrizes : MonoBehaviour
 				modValue = tempValue % 1;
 
 				if (modValue == 0) {
-					// The cast applies to the prize before the division, so this is integer
-					// division, which is exact here because the remainder was checked.
-					myText.text = "$" + (int)numberMatchScript.prizesWonList [numberMatchScript.winnerSort [whichRowToShow] - 1] / 2;
+					myText.text = "$" + numberMatchScript.prizesWonList [numberMatchScript.winnerSort [whichRowToShow] - 1] / 2;
 					showNumberChancesScript.myText.text = "2X";
 				}
 			} 
@@ -110,7 +108,7 @@ public class ShowPrizes : MonoBehaviour
 				modValue = tempValue % 1;
 
 				if (modValue == 0) {
-					myText.text = "$" + (int)numberMatchScript.prizesWonList [numberMatchScript.winnerSort [whichRowToShow] - 1] / 5;
+					myText.text = "$" + numberMatchScript.prizesWonList [numberMatchScript.winnerSort [whichRowToShow] - 1] / 5;
 					showNumberChancesScript.myText.text = "5X";
 				}
 			} 
@@ -123,7 +121,7 @@ public class ShowPrizes : MonoBehaviour
 				modValue = tempValue % 1;
 
 				if (modValue == 0) {
-					myText.text = "$" + (int)numberMatchScript.prizesWonList [numberMatchScript.winnerSort [whichRowToShow] - 1] / 10;
+					myText.text = "$" + numberMatchScript.prizesWonList [numberMatchScript.winnerSort [whichRowToShow] - 1] / 10;
 					showNumberChancesScript.myText.text = "10X";
 				}
 			} 
@@ -138,7 +136,7 @@ public class ShowPrizes : MonoBehaviour
 				modValue = tempValue % 1;
 
 				if (modValue == 0) {
-					myText.text = "$" + (int)numberMatchScript.prizesWonList [numberMatchScript.winnerSort [whichRowToShow] - 1] / 20;
+					myText.text = "$" + numberMatchScript.prizesWonList [numberMatchScript.winnerSort [whichRowToShow] - 1] / 20;
 					showNumberChancesScript.myText.text = "20X";
 				}
 			} 

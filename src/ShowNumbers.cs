@@ -112,36 +112,31 @@ public class ShowNumbers : MonoBehaviour
 			while(numberMatchScript.numbers[0] == numberMatchScript.numbers[1]
 				&& numberMatchScript.numbers[1] == numberMatchScript.numbers[2])
 			{
-				int value = UnityEngine.Random.Range (0, scratcherInformationScript.amountOfSymbols);
-				numberMatchScript.numbers [2] = value;
+				numberMatchScript.numbers [2] = UnityEngine.Random.Range (0, scratcherInformationScript.amountOfSymbols);
 			}
 
 			while(numberMatchScript.numbers[3] == numberMatchScript.numbers[4]
 				&& numberMatchScript.numbers[4] == numberMatchScript.numbers[5])
 			{
-				int value = UnityEngine.Random.Range (0, scratcherInformationScript.amountOfSymbols);
-				numberMatchScript.numbers [5] = value;
+				numberMatchScript.numbers [5] = UnityEngine.Random.Range (0, scratcherInformationScript.amountOfSymbols);
 			}
 
 			while(numberMatchScript.numbers[6] == numberMatchScript.numbers[7]
 				&& numberMatchScript.numbers[7] == numberMatchScript.numbers[8])
 			{
-				int value = UnityEngine.Random.Range (0, scratcherInformationScript.amountOfSymbols);
-				numberMatchScript.numbers [8] = value;
+				numberMatchScript.numbers [8] = UnityEngine.Random.Range (0, scratcherInformationScript.amountOfSymbols);
 			}
 
 			while(numberMatchScript.numbers[9] == numberMatchScript.numbers[10]
 				&& numberMatchScript.numbers[10] == numberMatchScript.numbers[11])
 			{
-				int value = UnityEngine.Random.Range (0, scratcherInformationScript.amountOfSymbols);
-				numberMatchScript.numbers [11] = value;
+				numberMatchScript.numbers [11] = UnityEngine.Random.Range (0, scratcherInformationScript.amountOfSymbols);
 			}
 
 			while(numberMatchScript.numbers[12] == numberMatchScript.numbers[13]
 				&& numberMatchScript.numbers[13] == numberMatchScript.numbers[14])
 			{
-				int value = UnityEngine.Random.Range (0, scratcherInformationScript.amountOfSymbols);
-				numberMatchScript.numbers [14] = value;
+				numberMatchScript.numbers [14] = UnityEngine.Random.Range (0, scratcherInformationScript.amountOfSymbols);
 			}
 
 			// Winning triples are then overwritten with one symbol repeated three times; triple k
